@@ -1,0 +1,7 @@
+namespace RalraVel
+{
+  public interface IIxList
+  {
+    int Ix { get; set; }
+  }
+}

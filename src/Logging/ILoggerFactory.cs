@@ -1,0 +1,9 @@
+using System;
+
+namespace RalraVel.Logging
+{
+  public interface ILoggerFactory
+  {
+    ILogger GetLogger(Type type);
+  }
+}
