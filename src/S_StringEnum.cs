@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 
 
@@ -95,7 +96,7 @@ namespace RalraVel
     /// <returns>The existence of the string value</returns>
     public static bool IsStringDefined<T>(string stringValue)
     {
-      return Parse<T>(stringValue) != null;
+      return IsStringDefined<T>(stringValue, false);
     }
 
 
@@ -108,7 +109,7 @@ namespace RalraVel
     /// <returns>The existence of the string value</returns>
     public static bool IsStringDefined<T>(string stringValue, bool ignoreCase)
     {
-      return Parse<T>(stringValue, ignoreCase) != null;
+      return Enum.GetValues(typeof(T)).Cast<Enum>().Any(v => String.Compare(GetStringValue(v), stringValue, ignoreCase) == 0);
     }
 
     /// <summary>

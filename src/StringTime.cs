@@ -302,8 +302,7 @@ namespace RalraVel {
       // Includes days, e.g. 1 day 2:30 gives 26.5.
       decimal fnl = 24 * days;
       fnl += hours;
-      decimal onemin = 1m / 60m;
-      fnl += onemin * minutes;
+      fnl += minutes / 60m;
       return fnl;
     }
 
