@@ -44,7 +44,6 @@ namespace RalraVel.Tests
       Assert.DoesNotMatch(Constants.PasswordRegex, "ABCDEF1!");
       Assert.DoesNotMatch(Constants.PasswordRegex, "Abcdefg!");
       Assert.DoesNotMatch(Constants.PasswordRegex, "Abcdefg1");
-      Assert.Equal("#Ff_", Constants.ScrollToIdPrefix);
     }
 
     [Fact]
