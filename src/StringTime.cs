@@ -87,7 +87,9 @@ namespace RalraVel {
         // Decimal hours: "1,25" gives 0.25 × 60 = 15 minutes, and "1,05" gives 3, written "03".
         if (carkaJakoDesetina) {
           var dParesTo = "0." + mm[mm.Length - 1];
-          var dParsed = decimal.Parse(dParesTo, CultureInfo.InvariantCulture);
+          decimal dParsed;
+          if (!decimal.TryParse(dParesTo, NumberStyles.Number, CultureInfo.InvariantCulture, out dParsed))
+            return null;
           var x = (decimal)60 * dParsed;
           var y = Math.Round(x, 0, MidpointRounding.AwayFromZero);
           int z = Convert.ToInt32(y);
@@ -111,7 +113,9 @@ namespace RalraVel {
         string mins;
         if (carkaJakoDesetina) {
           var dParesTo = "0." + mm[mm.Length - 1];
-          var dParsed = decimal.Parse(dParesTo, CultureInfo.InvariantCulture);
+          decimal dParsed;
+          if (!decimal.TryParse(dParesTo, NumberStyles.Number, CultureInfo.InvariantCulture, out dParsed))
+            return null;
           var x = (decimal)60 * dParsed;
           var y = Math.Round(x, 0, MidpointRounding.AwayFromZero);
           int z = Convert.ToInt32(y);
@@ -225,8 +229,8 @@ namespace RalraVel {
       if (poKolikaMinutach == 0)
         return;
 
-      // ToTimeSpan2 ignores days. Rounding up: 67 minutes by 15 gives d=4 and z=7, so 75, which is
-      // 1:15.
+      // ToTimeSpan2 leaves out days, which stay as they are. Rounding up: 67 minutes by 15 gives d=4
+      // and z=7, so 75, which is 1:15.
       var hf = this.ToTimeSpan2();
       var mf = hf.TotalMinutes;
       int mi = (int)mf;
@@ -238,10 +242,10 @@ namespace RalraVel {
         mi += poKolikaMinutach;
 
       var nts = TimeSpan.FromMinutes(mi);
-      // Hours above 23 move into days here, e.g. 26:15 becomes days 1 and hours 2.
+      // Hours above 23 move into days here, e.g. 26:15 adds 1 to days and gives hours 2.
       minutes = nts.Minutes;
       hours = nts.Hours;
-      days = nts.Days;
+      days += nts.Days;
     }
 
     /// <summary>
@@ -259,7 +263,7 @@ namespace RalraVel {
       var nts = TimeSpan.FromMinutes(mi);
       minutes = nts.Minutes;
       hours = nts.Hours;
-      days = nts.Days;
+      days += nts.Days;
     }
 
     public string ToString2() {
@@ -307,7 +311,7 @@ namespace RalraVel {
     }
 
     public override int GetHashCode() {
-      return base.GetHashCode();
+      return (days * 24 + hours) * 60 + minutes;
     }
 
     public override bool Equals(object obj) {

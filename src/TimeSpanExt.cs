@@ -7,9 +7,9 @@ namespace RalraVel
   {
     public static string ToString_H_M(this TimeSpan ts)
     {
-      // Hours are truncated and use the current culture's group separator. Minutes use Math.Abs,
-      // so only the hour part carries a sign.
-      return String.Format("{0:N0}:{1:00}", (int)ts.TotalHours, Math.Abs(ts.Minutes));
+      // Hours are truncated and use the current culture's group separator. The sign stands before
+      // the hours, also when they are 0, e.g. minus thirty minutes gives "-0:30".
+      return String.Format("{0}{1:N0}:{2:00}", (int)ts.TotalMinutes < 0 ? "-" : "", Math.Abs((int)ts.TotalHours), Math.Abs(ts.Minutes));
     }
 
     public static TimeSpan Sum(this IEnumerable<TimeSpan> src) 

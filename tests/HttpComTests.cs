@@ -51,8 +51,11 @@ namespace RalraVel.Tests
       using (new UniComServer(port))
       {
         var com = new HttpCom();
-        com.RequestProgress += p => com.Cancel();
+        Action<int> cancel = p => com.Cancel();
+        com.RequestProgress += cancel;
         Assert.Equal(url, Assert.Throws<HttpComCanceledException>(() => com.PostAndWait<string[]>(url, new[] { "a" })).Url);
+        com.RequestProgress -= cancel;
+        Assert.Equal(new[] { "b" }, com.PostAndWait<string[]>(url, new[] { "b" }));
       }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Xunit;
 
 namespace RalraVel.Tests
@@ -46,6 +47,8 @@ namespace RalraVel.Tests
       Assert.Null(StringTime.ParseTime2(false, "x:10"));
       Assert.Null(StringTime.ParseTime2(false, "1:x"));
       Assert.Null(StringTime.ParseTime2(false, "ab"));
+      Assert.Null(StringTime.ParseTime2(true, "1,ab"));
+      Assert.Null(StringTime.ParseTime2(true, "1.ab"));
       Assert.Equal("30:00", StringTime.ParseTime2(false, "30", 99).ToString2());
     }
 
@@ -75,6 +78,9 @@ namespace RalraVel.Tests
       t = new StringTime("26:07");
       t.ZaokrouhliNahoru(15);
       Assert.Equal("01:02:15", t.ToString3());
+      t = new StringTime("1:02:10");
+      t.ZaokrouhliNahoru(15);
+      Assert.Equal("01:02:15", t.ToString3());
 
       t = new StringTime("1:10");
       t.Zaokrouhli(20);
@@ -82,6 +88,9 @@ namespace RalraVel.Tests
       t = new StringTime("1:05");
       t.Zaokrouhli(20);
       Assert.Equal("01:00", t.ToString2());
+      t = new StringTime("1:02:10");
+      t.Zaokrouhli(20);
+      Assert.Equal("01:02:20", t.ToString3());
     }
 
     [Fact]
@@ -110,6 +119,7 @@ namespace RalraVel.Tests
       var a = new StringTime("1:30");
       Assert.True(a == new StringTime("01:30"));
       Assert.True(a.Equals(new StringTime("1:30")));
+      Assert.Single(new HashSet<StringTime> { a, new StringTime("01:30") });
       Assert.True(a != new StringTime("1:31"));
       Assert.True(a < new StringTime("1:31"));
       Assert.True(new StringTime("1:00:00") > new StringTime("23:59"));

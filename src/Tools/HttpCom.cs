@@ -60,6 +60,8 @@ namespace RalraVel.Tools
     private void Post(string url, byte[] data)
     {
       exception = null;
+      cancelRequest = false;
+      canceled = false;
       WebRequest request = WebRequest.Create(url);
       request.Method = "POST";
       request.ContentType = "application/x-www-form-urlencoded";
@@ -91,7 +93,9 @@ namespace RalraVel.Tools
         }
 
         if (RequestFinish != null) RequestFinish();
-        request.BeginGetResponse(new AsyncCallback(GetResponseCallback), request);
+        var result = request.BeginGetResponse(new AsyncCallback(GetResponseCallback), request);
+        // BeginGetResponse ignores request.Timeout, so the request is aborted once it passes
+        ThreadPool.RegisterWaitForSingleObject(result.AsyncWaitHandle, (state, timedOut) => { if (timedOut) ((WebRequest)state).Abort(); }, request, request.Timeout, true);
       }
       catch (Exception ex)
       {

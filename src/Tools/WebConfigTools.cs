@@ -10,7 +10,7 @@ namespace RalraVel.Tools
         public string ReadSettings(string key)
         {
             Configuration rootWebConfig = WebConfigurationManager.OpenWebConfiguration(HttpContext.Current.Request.ApplicationPath);
-            if (rootWebConfig.AppSettings.Settings.Count > 0)
+            if (rootWebConfig.AppSettings.Settings[key] != null)
             {
                 KeyValueConfigurationElement customSetting =
                     rootWebConfig.AppSettings.Settings[key];
