@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace RalraVel
 {
@@ -13,14 +12,6 @@ namespace RalraVel
     {
       foreach (var item in src)
         action(item);
-    }
-
-    /// <summary>
-    /// The number of items of src. Not an extension, so .Count() calls keep binding to Linq.
-    /// </summary>
-    public static int Count<T>(IEnumerable<T> src)
-    {
-      return Enumerable.Count(src);
     }
 
   }

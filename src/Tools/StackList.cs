@@ -8,13 +8,13 @@ namespace RalraVel.Tools
   {
     public T Pop()
     {
-      T res = this[EnumerableExt.Count(this) - 1];
-      this.RemoveAt(EnumerableExt.Count(this) - 1);
+      T res = this[Count - 1];
+      this.RemoveAt(Count - 1);
       return res;
     }
     public T Peek()
     {
-      return this[EnumerableExt.Count(this) - 1];
+      return this[Count - 1];
     }
     public T Push(T item)
     {
