@@ -40,12 +40,12 @@ namespace RalraVel.Tools
 
     public static T UnPackToData<T>(UniCom uniCom)
     {
-      BinaryFormatter serializer2 = new BinaryFormatter();
-      serializer2.Binder = new CurrentAssemblyDeserializationBinder();
+      BinaryFormatter serializer = new BinaryFormatter();
+      serializer.Binder = new CurrentAssemblyDeserializationBinder();
       T ret = default(T);
       using (MemoryStream inputStream = new MemoryStream(uniCom.Data))
       {
-        ret = (T)serializer2.Deserialize(inputStream);
+        ret = (T)serializer.Deserialize(inputStream);
       }
       return ret;
     }
@@ -54,13 +54,13 @@ namespace RalraVel.Tools
     {
       // serializace dat pozadavku
       Type t = data.GetType();
-      BinaryFormatter serializer2 = new BinaryFormatter();
-      serializer2.Binder = new CurrentAssemblyDeserializationBinder();
+      BinaryFormatter commandSerializer = new BinaryFormatter();
+      commandSerializer.Binder = new CurrentAssemblyDeserializationBinder();
       byte[] binRequestedCommand = null;
-      using (MemoryStream ms2 = new MemoryStream())
+      using (MemoryStream commandStream = new MemoryStream())
       {
-        serializer2.Serialize(ms2, data);
-        binRequestedCommand = ms2.ToArray();
+        commandSerializer.Serialize(commandStream, data);
+        binRequestedCommand = commandStream.ToArray();
       }
       // serializace pozadavku
       UniCom rc = new UniCom(t.FullName, binRequestedCommand);
@@ -79,8 +79,7 @@ namespace RalraVel.Tools
     {
       public override Type BindToType(string assemblyName, string typeName)
       {
-        Type typeToDeserialize = null;
-        typeToDeserialize = AppDomain.CurrentDomain
+        Type typeToDeserialize = AppDomain.CurrentDomain
                                       .GetAssemblies()
                                       .SelectMany(a => a.GetTypes())
                                       .FirstOrDefault(t => t.FullName == typeName);
