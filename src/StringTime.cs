@@ -33,8 +33,7 @@ namespace RalraVel {
           minutes = int.Parse(parts[2]);
         }
         else {
-          if (!int.TryParse("00", out days))
-            throw new ApplicationException("Neznámý formát data - dny:{0}".Fmt("00"));
+          days = 0;
           if (!int.TryParse(parts[0], out hours))
             throw new ApplicationException("Neznámý formát data - hodiny:{0}".Fmt(parts[0]));
           if (!int.TryParse(parts[1], out minutes))
@@ -90,10 +89,7 @@ namespace RalraVel {
           decimal dParsed;
           if (!decimal.TryParse(dParesTo, NumberStyles.Number, CultureInfo.InvariantCulture, out dParsed))
             return null;
-          var x = (decimal)60 * dParsed;
-          var y = Math.Round(x, 0, MidpointRounding.AwayFromZero);
-          int z = Convert.ToInt32(y);
-          mins = z.ToString();
+          mins = Convert.ToInt32(Math.Round(60 * dParsed, 0, MidpointRounding.AwayFromZero)).ToString();
           if (mins.Length == 1)
             mins = "0" + mins;
         }
@@ -116,10 +112,7 @@ namespace RalraVel {
           decimal dParsed;
           if (!decimal.TryParse(dParesTo, NumberStyles.Number, CultureInfo.InvariantCulture, out dParsed))
             return null;
-          var x = (decimal)60 * dParsed;
-          var y = Math.Round(x, 0, MidpointRounding.AwayFromZero);
-          int z = Convert.ToInt32(y);
-          mins = z.ToString();
+          mins = Convert.ToInt32(Math.Round(60 * dParsed, 0, MidpointRounding.AwayFromZero)).ToString();
           if (mins.Length == 1)
             mins = "0" + mins;
         }
@@ -149,7 +142,7 @@ namespace RalraVel {
         var hours = ParseOnePart(time, hourLimit);
         if (hours == null)
           return null;
-        return new StringTime(hours + ":00"); ;
+        return new StringTime(hours + ":00");
       }
     }
 
@@ -231,9 +224,7 @@ namespace RalraVel {
 
       // ToTimeSpan2 leaves out days, which stay as they are. Rounding up: 67 minutes by 15 gives d=4
       // and z=7, so 75, which is 1:15.
-      var hf = this.ToTimeSpan2();
-      var mf = hf.TotalMinutes;
-      int mi = (int)mf;
+      int mi = (int)ToTimeSpan2().TotalMinutes;
       int d = mi / poKolikaMinutach;
       int z = mi % poKolikaMinutach;
 
@@ -255,11 +246,9 @@ namespace RalraVel {
       if (poKolikaMinutach == 0)
         return;
 
-      var hf = this.ToTimeSpan2();
-      var mf = hf.TotalMinutes;
-      int mi = (int)mf;
+      int mi = (int)ToTimeSpan2().TotalMinutes;
       // Rounds to the nearest multiple, with halves going up: 70 by 20 is 3.5, giving 80.
-      mi = poKolikaMinutach * (int)Math.Round((decimal)mi / (decimal)poKolikaMinutach, 0, MidpointRounding.AwayFromZero);
+      mi = poKolikaMinutach * (int)Math.Round((decimal)mi / poKolikaMinutach, 0, MidpointRounding.AwayFromZero);
       var nts = TimeSpan.FromMinutes(mi);
       minutes = nts.Minutes;
       hours = nts.Hours;
