@@ -5,7 +5,6 @@ using System.Text;
 using System.IO;
 using System.IO.Compression;
 using System.Globalization;
-using System.Text;
 
 namespace RalraVel
 {
@@ -164,8 +163,7 @@ namespace RalraVel
 
     public static string SpToNbSp(this string src)
     {
-      string ptr = src.Replace(" ", "&nbsp;");
-      return ptr;
+      return src.Replace(" ", "&nbsp;");
     }
 
     public static string NLToBR(this string src)

@@ -40,8 +40,7 @@ namespace RalraVel.Tools
         string respText = encoding.GetString(outBuff);
         throw new HttpComInvalidResponse(respText, ex);
       }
-      T res = UniCom.UnPackToData<T>(response);
-      return res;
+      return UniCom.UnPackToData<T>(response);
     }
 
     public void Cancel()
@@ -180,7 +179,7 @@ namespace RalraVel.Tools
     private int Percent(int wholeSize, int doneSize)
     {
       if (wholeSize == 0) return 0;
-      double perc = ((double)doneSize / (double)wholeSize) * 100;
+      double perc = ((double)doneSize / wholeSize) * 100;
       return (int)perc;
     }
   }
